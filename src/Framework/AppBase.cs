@@ -25,6 +25,7 @@ namespace TelneDor.Framework {
 			}
 		}
 		public static void SaveGame () {
+			PlayerPrefs.Save();
 		}
 				
 		public AdsController AdsController {
