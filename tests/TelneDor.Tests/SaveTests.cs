@@ -1,0 +1,90 @@
+using System.IO;
+using TelneDor.Core;
+using UnityEngine;
+using Xunit;
+
+namespace TelneDor.Tests
+{
+    public class SaveTests
+    {
+        static void ClearPrefs()
+        {
+            CustomPrefs.Instance.Ints.Clear();
+            CustomPrefs.Instance.Floats.Clear();
+            CustomPrefs.Instance.Strings.Clear();
+        }
+
+        [Fact]
+        public void CustomPrefsComeBackFromTheBinarySave()
+        {
+            ClearPrefs();
+            CustomPrefs.SetInt("level", 3);
+            CustomPrefs.SetFloat("level", 0.5f);
+            CustomPrefs.SetString("name", "Ann");
+            SaveArray nested = new SaveArray();
+            nested.Add(7);
+            SaveArray written = new SaveArray();
+            written.Add(CustomPrefs.Save());
+            written.Add(nested);
+
+            MemoryStream stream = new MemoryStream();
+            written.WriteBinary(new BinaryWriter(stream), new KeyStore());
+            stream.Position = 0;
+            SaveArray read = new SaveArray();
+            read.ReadBinary(new BinaryReader(stream), new KeyStore());
+            Assert.Equal(written.ToJsonString(), read.ToJsonString());
+
+            ClearPrefs();
+            CustomPrefs.Load(read[0]);
+            Assert.Equal(3, CustomPrefs.GetInt("level"));
+            Assert.Equal(0.5f, CustomPrefs.GetFloat("level"));
+            Assert.Equal("Ann", CustomPrefs.GetString("name"));
+        }
+
+        [Fact]
+        public void LoadSkipsNonObjectsAndMigratesTheControlsPopupFlag()
+        {
+            PlayerPrefs.SetString("ShowedControlsPopup", "1");
+            ClearPrefs();
+            CustomPrefs.Load("not an object");
+            Assert.False(CustomPrefs.HasKey("ShowedControlsPopup"));
+
+            CustomPrefs.Load(new SaveObject());
+            Assert.Equal(1, CustomPrefs.GetInt("ShowedControlsPopup"));
+
+            CustomPrefs.SetInt("ShowedControlsPopup", 0);
+            SaveValue save = CustomPrefs.Save();
+            ClearPrefs();
+            CustomPrefs.Load(save);
+            Assert.Equal(0, CustomPrefs.GetInt("ShowedControlsPopup"));
+        }
+
+        [Fact]
+        public void SaveArrayWritesJson()
+        {
+            SaveObject item = new SaveObject();
+            item["n"] = 1;
+            SaveArray nested = new SaveArray();
+            nested.Add("say \"hi\"\n");
+            SaveArray array = new SaveArray();
+            array.Add(item);
+            array.Add(nested);
+            array.Add(-3);
+            array.Add(0.25f);
+            array.Add("x");
+            Assert.Equal("[{\"n\":1},[\"say \\u0022hi\\u0022\\n\"],-3,0.25,\"x\"]", array.ToJsonString());
+        }
+
+        [Fact]
+        public void DateIsChangedUntilValidatedAndTheValidationIsKept()
+        {
+            PlayerPrefs.SetString("AppDateTimeBoot", string.Empty);
+            DateChangedDetector detector = new DateChangedDetector();
+            Assert.False(detector.IsDateSameSinceLastValidation());
+
+            detector.ValidateDate();
+            Assert.True(detector.IsDateSameSinceLastValidation());
+            Assert.True(new DateChangedDetector().IsDateSameSinceLastValidation());
+        }
+    }
+}
