@@ -51,8 +51,9 @@ namespace TelneDor.Core
 
         public void Cancle()
         {
-            // Does nothing after a failure or an earlier cancel, so the first exception is kept.
-            if (_exception != null) return;
+            // Does nothing once it has finished (Finish clears the owner), so a result or the first
+            // exception is kept.
+            if (_exception != null || _owner == null) return;
             _owner.StopCoroutine(_wrapper);
             _exception = new OperationCanceledException();
             Finish();
@@ -74,6 +75,7 @@ namespace TelneDor.Core
                 catch (Exception e)
                 {
                     _exception = e;
+                    break;
                 }
                 if (_wrapped.Current == null || !(_wrapped.Current is T))
                 {

@@ -48,6 +48,8 @@ namespace TelneDor.Tests
             MonoBehaviour.RunFrame();
             Assert.Equal(3, (int)coroutine);
             Assert.Equal(1, finished);
+            coroutine.Cancle();
+            Assert.Equal(3, coroutine.Value);
         }
 
         [Fact]
