@@ -1,6 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using TelneDor.Utilities;
 
 namespace TelneDor.Core
@@ -55,9 +56,9 @@ namespace TelneDor.Core
 
         public void WriteBinary(BinaryWriter writer, KeyStore keyStore)
         {
-            // Binary layout is an Int32 count, then for each item a type byte followed by the
-            // item's own data.
-            writer.Write(_items.Count);
+            // Binary layout is an Int32 count of the items written, then for each item a type byte
+            // followed by the item's own data.
+            writer.Write(_items.Count(item => item is IBinarizable));
             foreach (SaveValue item in _items)
             {
                 IBinarizable binarizable = item as IBinarizable;

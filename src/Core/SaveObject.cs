@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 
 namespace TelneDor.Core
 {
@@ -49,7 +50,7 @@ namespace TelneDor.Core
         public void WriteBinary(BinaryWriter writer, KeyStore keyStore)
         {
             // Laid out like SaveArray, with each item's key before its type byte.
-            writer.Write(_items.Count);
+            writer.Write(_items.Count(kv => kv.Value is IBinarizable));
             foreach (KeyValuePair<string, SaveValue> kv in _items)
             {
                 IBinarizable binarizable = kv.Value as IBinarizable;

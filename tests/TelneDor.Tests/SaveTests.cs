@@ -14,6 +14,16 @@ namespace TelneDor.Tests
             CustomPrefs.Instance.Strings.Clear();
         }
 
+        static SaveArray ThroughBinary(SaveArray written)
+        {
+            MemoryStream stream = new MemoryStream();
+            written.WriteBinary(new BinaryWriter(stream), new KeyStore());
+            stream.Position = 0;
+            SaveArray read = new SaveArray();
+            read.ReadBinary(new BinaryReader(stream), new KeyStore());
+            return read;
+        }
+
         [Fact]
         public void CustomPrefsComeBackFromTheBinarySave()
         {
@@ -27,11 +37,7 @@ namespace TelneDor.Tests
             written.Add(CustomPrefs.Save());
             written.Add(nested);
 
-            MemoryStream stream = new MemoryStream();
-            written.WriteBinary(new BinaryWriter(stream), new KeyStore());
-            stream.Position = 0;
-            SaveArray read = new SaveArray();
-            read.ReadBinary(new BinaryReader(stream), new KeyStore());
+            SaveArray read = ThroughBinary(written);
             Assert.Equal(written.ToJsonString(), read.ToJsonString());
 
             ClearPrefs();
@@ -39,6 +45,14 @@ namespace TelneDor.Tests
             Assert.Equal(3, CustomPrefs.GetInt("level"));
             Assert.Equal(0.5f, CustomPrefs.GetFloat("level"));
             Assert.Equal("Ann", CustomPrefs.GetString("name"));
+
+            // Values that can't be written, here empty slots, are left out of the counts too.
+            SaveObject hole = new SaveObject();
+            hole["none"] = null;
+            SaveArray holes = new SaveArray();
+            holes.Add(null);
+            holes.Add(hole);
+            Assert.Equal("[{}]", ThroughBinary(holes).ToJsonString());
         }
 
         [Fact]
