@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 
 namespace TelneDor.Core
@@ -17,13 +18,14 @@ namespace TelneDor.Core
         {
             // A missing or unparsable value leaves DateTime.MinValue, so the check reports a
             // change until ValidateDate runs.
-            DateTime.TryParse(PlayerPrefs.GetString(_appDateTimeBoot), out _lastTrustableBootTime);
+            DateTime.TryParse(PlayerPrefs.GetString(_appDateTimeBoot), CultureInfo.InvariantCulture,
+                DateTimeStyles.None, out _lastTrustableBootTime);
         }
 
         public void ValidateDate()
         {
             _lastTrustableBootTime = GetUtcBootTime();
-            PlayerPrefs.SetString(_appDateTimeBoot, _lastTrustableBootTime.ToString());
+            PlayerPrefs.SetString(_appDateTimeBoot, _lastTrustableBootTime.ToString(CultureInfo.InvariantCulture));
         }
 
         public bool IsDateSameSinceLastValidation()
