@@ -51,9 +51,8 @@ namespace TelneDor.Core
         {
             get
             {
-                string appversion = string.Empty;
                 if (Data == null)
-                    return appversion;
+                    return string.Empty;
 
                 return Data.AppVersion;
             }
