@@ -1,5 +1,5 @@
 // Plays the host's part on the engine stand-in: adds a game to a GameObject, runs frames, saves
-// and quits, printing what each of TelneDor's jobs gives.
+// and quits, printing what each of TelneDor's parts gives.
 using System;
 using System.Collections;
 using TelneDor.Core;
